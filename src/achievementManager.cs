@@ -18,7 +18,7 @@ public class achievementManager : MonoBehaviour {
 	/// Unlocks an achievement at most once for the saved user. idValue indexes achievementArray
 	/// from 0, so 0 is the first entry and only 0 to 27 are in range.
 	/// </summary>
-	void SolveAchievement(int idValue){
+	public void SolveAchievement(int idValue){
 		if (!userData.IsAchievement (idValue)) {
 			// The unlocked flag is stored only after the message has been sent.
 			googlePlayService.SendMessage ("OpenAchievement", achievementArray [idValue].ToString ());

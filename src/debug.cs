@@ -21,7 +21,7 @@ public class debug : MonoBehaviour {
 	/// Appends one line per call, and only in develop mode. Other scripts reach this through
 	/// SendMessage("Print"), so the name must stay as it is.
 	/// </summary>
-	void Print(string stringValue){
+	public void Print(string stringValue){
 		if(gameConfig.AppMode() == "develop") uiLabelDebug.text += "\n" + stringValue;
 	}
 }

@@ -138,6 +138,21 @@ public class prefs : MonoBehaviour
 		PlayerPrefs.SetString(keyValue, x);
 	}
 
+	public virtual UnityScript.Lang.Array GetArray(string keyValue)
+	{
+		UnityScript.Lang.Array arrayValue = new UnityScript.Lang.Array();
+		string x = PlayerPrefs.GetString(keyValue);
+		if(x != string.Empty)
+		{
+			foreach(string item in x.Split(','))
+			{
+				arrayValue.Add(item);
+			}
+		}
+
+		return arrayValue;
+	}
+
 	public virtual void SetBool(string keyValue, bool boolValue)
 	{
 		bool z = (true);

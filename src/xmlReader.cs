@@ -202,4 +202,16 @@ public partial class xmlReader : MonoBehaviour
 		stringValue = SetString(stringValue);
 		return stringValue;
 	}
+
+	/// <summary>
+	/// Turns each "\n" written in the data's text into a line break; null stays null.
+	/// </summary>
+	public virtual string SetString(string text)
+	{
+		if (text == null)
+		{
+			return null;
+		}
+		return text.Replace("\\n", "\n");
+	}
 }

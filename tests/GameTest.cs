@@ -1,0 +1,59 @@
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test plays through the player on a PlayerPrefs file of its own, and fails when a script
+/// threw or a message had no receiver.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly StringWriter output = new StringWriter();
+	readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+	readonly CultureInfo culture = CultureInfo.CurrentUICulture;
+
+	protected GameTest()
+	{
+		Environment.SetEnvironmentVariable("PLAYER_PREFS", prefsFile);
+		Engine.Out = output;
+		Engine.Log = TextWriter.Null;
+		googlePlayService.savedGame = null;
+		googlePlayService.unlocked.Clear();
+		UnityEngine.Random.InitState(7);
+	}
+
+	protected static void Language(string culture) => CultureInfo.CurrentUICulture = new CultureInfo(culture);
+
+	/// <summary>Launches the player and waits until 01_title stands.</summary>
+	protected static void Launch()
+	{
+		Program.Launch();
+		Run("wait 1.5");
+	}
+
+	/// <summary>A fresh PlayerPrefs file, as on another device.</summary>
+	protected void FreshPrefs() => File.Delete(prefsFile);
+
+	protected static void Run(params string[] commands)
+	{
+		foreach (string command in commands) Program.Run(command);
+	}
+
+	protected static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+	protected static userData UserData => Get<userData>("_var");
+
+	protected static gameData GameData => Get<gameData>("_var");
+
+	public void Dispose()
+	{
+		CultureInfo.CurrentUICulture = culture;
+		File.Delete(prefsFile);
+		Assert.Empty(Engine.Errors);
+	}
+}
