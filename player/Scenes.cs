@@ -13,6 +13,9 @@ static partial class Scenes
 		blackScreenPrefab = Prefab("blackScreen", o => { o.AddComponent<blackScreen>(); o.AddComponent<Animator>(); });
 		Engine.Scenes["00_preTitle"] = PreTitle;
 		Engine.Scenes["01_title"] = Title;
+		RegisterLobby();
+		RegisterIngame();
+		RegisterResult();
 	}
 
 	static void PreTitle()
