@@ -16,6 +16,7 @@ static partial class Scenes
 		RegisterLobby();
 		RegisterIngame();
 		RegisterResult();
+		RegisterSetting();
 	}
 
 	static void PreTitle()
