@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -35,6 +36,21 @@ public abstract class GameTest : IDisposable
 		Program.Launch();
 		Run("wait 1.5");
 	}
+
+	/// <summary>From the title to the lobby, which stands after its first snap.</summary>
+	protected static void EnterLobby()
+	{
+		Launch();
+		Run("tap btnStart", "wait 1.5");
+	}
+
+	/// <summary>From the lobby to a round that has begun.</summary>
+	protected static void StartRound() => Run("tap btnStart", "wait 2.5");
+
+	protected static string OddIcon => GameObject.FindGameObjectsWithTag("btnIcon").First(i => i.GetComponent<btnIcon>().IsIncorrect()).name;
+
+	/// <summary>Taps the odd icon and waits for 04_result.</summary>
+	protected static void ClearRound() => Run("tap " + OddIcon, "wait 6");
 
 	/// <summary>A fresh PlayerPrefs file, as on another device.</summary>
 	protected void FreshPrefs() => File.Delete(prefsFile);
