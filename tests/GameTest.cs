@@ -24,6 +24,7 @@ public abstract class GameTest : IDisposable
 		Engine.Out = output;
 		Engine.Log = TextWriter.Null;
 		googlePlayService.savedGame = null;
+		googlePlayService.bestScore = 0;
 		googlePlayService.unlocked.Clear();
 		UnityEngine.Random.InitState(7);
 	}
@@ -51,6 +52,16 @@ public abstract class GameTest : IDisposable
 
 	/// <summary>Taps the odd icon and waits for 04_result.</summary>
 	protected static void ClearRound() => Run("tap " + OddIcon, "wait 6");
+
+	/// <summary>Lets the round's time run out and waits for 04_result.</summary>
+	protected static void FailRound() => Run("wait 62.5");
+
+	/// <summary>Records every stage up to the given one as played with the score, and opens that one.</summary>
+	protected static void OpenUpTo(int theme, int stage, int score = 50)
+	{
+		for (int t = 0; t <= theme; t++)
+			for (int s = 0; s <= (t < theme ? 2 : stage); s++) UserData.SetRecord(t, s, t == theme && s == stage ? 0 : score);
+	}
 
 	/// <summary>A fresh PlayerPrefs file, as on another device.</summary>
 	protected void FreshPrefs() => File.Delete(prefsFile);
