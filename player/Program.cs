@@ -32,7 +32,7 @@ public static class Program
 				break;
 			case "tap":
 				GameObject target = GameObject.Find(argument);
-				if (target != null && target.GetComponent<Button>() != null) Engine.Tap(target);
+				if (target != null && target.GetComponent<Button>() != null) Engine.Step(target);
 				else Engine.Out.WriteLine("no button " + argument);
 				break;
 			case "drag":

@@ -204,13 +204,15 @@ namespace UnityEngine
 			foreach (GameObject o in Live()) AwakeTree(o);
 		}
 
-		public static void Step()
+		/// <summary>One frame; a button pressed in it is handled after the pending Starts, as the event system does.</summary>
+		public static void Step(GameObject pressed = null)
 		{
 			frame++;
 			time += FrameTime;
 			List<MonoBehaviour> pending;
 			while ((pending = Scripts().Where(s => s.awoken && !s.started).ToList()).Count > 0)
 				foreach (MonoBehaviour s in pending.Where(s => !s.started && Alive(s))) { s.started = true; Call(s, "Start"); }
+			if (pressed) pressed.GetComponent<UI.Button>().onClick.Invoke();
 			foreach (MonoBehaviour s in Scripts().Where(s => s.started).ToList())
 				if (Alive(s)) Call(s, "Update");
 			foreach (Coroutine c in coroutines.ToList())
@@ -222,8 +224,6 @@ namespace UnityEngine
 
 		/// <summary>The live root objects, in creation order.</summary>
 		public static IEnumerable<GameObject> Roots() => objects.Where(o => o.transform.parent == null).ToList();
-
-		public static void Tap(GameObject target) => target.GetComponent<UI.Button>().onClick.Invoke();
 
 		public static void LogError(string message)
 		{

@@ -85,7 +85,7 @@ public class IngameTests : GameTest
 		string other = GameObject.FindGameObjectsWithTag("btnIcon").First(i => !i.GetComponent<btnIcon>().IsIncorrect()).name;
 		float before = Timer.TimerValue();
 		Run("tap " + other);
-		Assert.Equal(before - 30, Timer.TimerValue(), 3);
+		Assert.InRange(Timer.TimerValue(), before - 30.1f, before - 30);
 		Assert.NotNull(GameObject.Find("bg/bgAlert(Clone)"));
 		Assert.Equal("sfxIncorrect", OneShot.name);
 		Run("wait 1.1");
@@ -186,6 +186,7 @@ public class IngameTests : GameTest
 	static void TapBug(string face)
 	{
 		for (int i = 0; i < 400 && GameObject.Find("bugLayer/bug") == null; i++) Run("wait 0.05");
+		Run("wait 0.1");
 		if (Sprite("bugLayer/bug") != face) Run("wait 6.1");
 		Assert.Equal(face, Sprite("bugLayer/bug"));
 		Run("tap bugLayer/bug", "wait 0.6");
@@ -196,6 +197,7 @@ public class IngameTests : GameTest
 	{
 		Round();
 		for (int i = 0; i < 400 && GameObject.Find("bug") == null; i++) Run("wait 0.05");
+		Run("wait 0.1");
 		GameObject bug = GameObject.Find("bug");
 		string first = bug.GetComponent<Image>().sprite.name;
 		Run("wait 6.1");
