@@ -106,9 +106,7 @@ static partial class Scenes
 			Btn("btnItem" + item, game.itemBar, game, "Btn" + item, fx: true);
 		Label("txtItemPoint", canvas, "txtItemPoint");
 		game.uiLabelItemPointCount = Label("uiLabelItemPointCount", canvas, "uiLabelItemPointCount");
-		GameObject gauge = Obj("itemPointExpProgressBar", canvas);
-		gauge.AddComponent<Animator>();
-		bar.gageBar = Picture("gageBar", gauge).gameObject;
+		GameObject gauge = Gauge(canvas, bar);
 		Picture("maskBar", gauge);
 		Label("uiLabelThemeNameAlways", canvas);
 		Label("uiLabelStageNumAlways", canvas);

@@ -69,9 +69,7 @@ static partial class Scenes
 		Label("uiLabelTotalScore", canvas, "uiLabelTotalScore");
 		Label("txtItemPoint", canvas, "txtItemPoint");
 		Label("uiLabelItemPointCount", canvas, "uiLabelItemPointCount");
-		GameObject gauge = Obj("itemPointExpProgressBar", canvas);
-		gauge.AddComponent<Animator>();
-		bar.gageBar = Picture("gageBar", gauge).gameObject;
+		Gauge(canvas, bar);
 		Btn("btnStart", canvas, lobby, "BtnStart", fx: true);
 		GameObject gallery = Btn("btnGallery", canvas, lobby, "BtnGallery", fx: true);
 		Label("uiLabelBadgeNew", gallery, "badgeNew").text = "NEW";

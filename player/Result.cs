@@ -44,9 +44,7 @@ static partial class Scenes
 		result.uiLabelTotalScore = Label("uiLabelTotalScore", canvas);
 		Label("txtItemPoint", canvas, "txtItemPoint");
 		Label("uiLabelItemPointCount", canvas, "uiLabelItemPointCount");
-		GameObject gauge = Obj("itemPointExpProgressBar", canvas);
-		gauge.AddComponent<Animator>();
-		bar.gageBar = Picture("gageBar", gauge).gameObject;
+		GameObject gauge = Gauge(canvas, bar);
 		Picture("maskBar", gauge);
 		Btn("btnStart", canvas, result, "BtnNextStage");
 		Btn("btnRetry", canvas, result, "BtnRetry", fx: true);

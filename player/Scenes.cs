@@ -19,6 +19,15 @@ static partial class Scenes
 		RegisterSetting();
 	}
 
+	/// <summary>The item point gauge that itemPointExpProgressBar finds by name, with its bar.</summary>
+	static GameObject Gauge(GameObject canvas, itemPointExpProgressBar bar)
+	{
+		GameObject gauge = Obj("itemPointExpProgressBar", canvas);
+		gauge.AddComponent<Animator>();
+		bar.gageBar = Picture("gageBar", gauge).gameObject;
+		return gauge;
+	}
+
 	static void PreTitle()
 	{
 		Picture("logo", null);

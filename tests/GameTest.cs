@@ -63,6 +63,18 @@ public abstract class GameTest : IDisposable
 			for (int s = 0; s <= (t < theme ? 2 : stage); s++) UserData.SetRecord(t, s, t == theme && s == stage ? 0 : score);
 	}
 
+	/// <summary>In each scene, loaded from the lobby, the back key leads back to the lobby.</summary>
+	protected static void AssertBackKeyLeadsToLobby(params string[] scenes)
+	{
+		foreach (string scene in scenes)
+		{
+			EnterLobby();
+			Application.LoadLevel(scene);
+			Run("wait 0.5", "key escape", "wait 0.1");
+			Assert.Equal("02_lobby", Application.loadedLevelName);
+		}
+	}
+
 	/// <summary>A fresh PlayerPrefs file, as on another device.</summary>
 	protected void FreshPrefs() => File.Delete(prefsFile);
 

@@ -230,13 +230,7 @@ public class ResultTests : GameTest
 	[Fact]
 	public void BackKeyReturnsToTheLobbyFromTheEndScenes()
 	{
-		foreach (string scene in new[] { "04_result", "08_resultGallery", "09_allClear" })
-		{
-			EnterLobby();
-			Application.LoadLevel(scene);
-			Run("wait 0.1", "key escape", "wait 0.1");
-			Assert.Equal("02_lobby", Application.loadedLevelName);
-		}
+		AssertBackKeyLeadsToLobby("04_result", "08_resultGallery", "09_allClear");
 	}
 
 	[Fact]

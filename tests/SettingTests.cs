@@ -173,13 +173,7 @@ public class SettingTests : GameTest
 	[Fact]
 	public void BackKeyReturnsToTheLobbyFromTheMenus()
 	{
-		foreach (string scene in new[] { "05_setting", "06_credit", "07_gallery" })
-		{
-			EnterLobby();
-			Application.LoadLevel(scene);
-			Run("wait 0.5", "key escape", "wait 0.1");
-			Assert.Equal("02_lobby", Application.loadedLevelName);
-		}
+		AssertBackKeyLeadsToLobby("05_setting", "06_credit", "07_gallery");
 	}
 
 	[Fact]
