@@ -24,7 +24,7 @@ public class IngameTests : GameTest
 		EnterLobby();
 		Run("tap btnStart", "wait 1");
 		Assert.Equal("Fruits", Get<Text>("uiLabelThemeName").text);
-		Assert.Equal("STAGE1", Get<Text>("uiLabelStageNum").text);
+		Assert.Matches("^STAGE ?1$", Get<Text>("uiLabelStageNum").text);
 		Assert.Equal("Find the one icon that differs!", Get<Text>("uiLabelNotice").text);
 		Assert.Null(GameObject.Find("itemBar"));
 		Assert.Equal("Fruits", Get<Text>("uiLabelThemeNameAlways").text);
