@@ -4,7 +4,6 @@ using Xunit;
 
 public class ResultTests : GameTest
 {
-	static resultController Result => Get<resultController>("_resultController");
 	static string Label(string name) => Get<Text>(name).text;
 	static string Sprite(string name) => Get<Image>(name).sprite.name;
 
