@@ -15,6 +15,14 @@ static class Build
 		return o;
 	}
 
+	/// <summary>A scene's root canvas; the engine keeps a screen-space one at the screen's centre.</summary>
+	public static GameObject RootCanvas()
+	{
+		GameObject o = Obj("Canvas");
+		o.transform.localPosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+		return o;
+	}
+
 	public static Text Label(string name, GameObject parent, string tag = null) => Obj(name, parent, tag).AddComponent<Text>();
 
 	public static Image Picture(string name, GameObject parent, string tag = null) => Obj(name, parent, tag).AddComponent<Image>();

@@ -78,7 +78,7 @@ static partial class Scenes
 
 	static void Ingame()
 	{
-		GameObject canvas = Obj("Canvas");
+		GameObject canvas = RootCanvas();
 		GameObject main = Obj("_mainController");
 		ingameController game = Script<ingameController>(main);
 		ingameTimer timer = Script<ingameTimer>(main);

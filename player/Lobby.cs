@@ -50,7 +50,7 @@ static partial class Scenes
 
 	static void Lobby()
 	{
-		GameObject canvas = Obj("Canvas");
+		GameObject canvas = RootCanvas();
 		GameObject main = Obj("_mainController");
 		lobbyController lobby = Script<lobbyController>(main);
 		scrollRect scroll = Script<scrollRect>(main);

@@ -25,7 +25,7 @@ static partial class Scenes
 
 	static void Result()
 	{
-		GameObject canvas = Obj("Canvas");
+		GameObject canvas = RootCanvas();
 		GameObject main = Obj("_resultController");
 		resultController result = Script<resultController>(main);
 		itemPointExpProgressBar bar = Script<itemPointExpProgressBar>(main);
@@ -59,7 +59,7 @@ static partial class Scenes
 
 	static void ResultGallery()
 	{
-		GameObject canvas = Obj("Canvas");
+		GameObject canvas = RootCanvas();
 		resultGalleryController gallery = Script<resultGalleryController>(Obj("_resultGalleryController"));
 		Label("uiLabelTitle", canvas);
 		Picture("themeImage", canvas);
@@ -70,7 +70,7 @@ static partial class Scenes
 
 	static void AllClear()
 	{
-		GameObject canvas = Obj("Canvas");
+		GameObject canvas = RootCanvas();
 		allClearController allClear = Script<allClearController>(Obj("_allClearController"));
 		Picture("endingImage", canvas);
 		allClear.creditImage = Picture("creditImage", canvas).gameObject;

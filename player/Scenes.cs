@@ -55,7 +55,7 @@ static partial class Scenes
 
 	static void Title()
 	{
-		GameObject canvas = Obj("Canvas");
+		GameObject canvas = RootCanvas();
 		title title = Script<title>(Obj("_titleController"));
 		title.blackScreen = blackScreenPrefab;
 		title.uiLabelBi = Label("uiLabelBi", canvas);

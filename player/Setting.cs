@@ -34,7 +34,7 @@ static partial class Scenes
 
 	static void Setting()
 	{
-		GameObject canvas = Obj("Canvas");
+		GameObject canvas = RootCanvas();
 		settingController setting = Script<settingController>(Obj("_settingController"));
 		setting.blackScreen = blackScreenPrefab;
 		setting.tutorialPrefab = tutorialPrefab;
@@ -59,7 +59,7 @@ static partial class Scenes
 
 	static void Credit()
 	{
-		GameObject canvas = Obj("Canvas");
+		GameObject canvas = RootCanvas();
 		creditController credit = Script<creditController>(Obj("_creditController"));
 		credit.blackScreen = blackScreenPrefab;
 		Label("uiLabelTitle", canvas);
@@ -69,7 +69,7 @@ static partial class Scenes
 
 	static void Gallery()
 	{
-		GameObject canvas = Obj("Canvas");
+		GameObject canvas = RootCanvas();
 		GameObject main = Obj("_galleryController");
 		galleryController gallery = Script<galleryController>(main);
 		Script<scrollRectPicture>(main).contentPrefab = picturePrefab;

@@ -14,7 +14,7 @@ public class blackScreen : MonoBehaviour {
 		// Reparents under the object named Canvas and aligns to it, so the scene must contain that
 		// object.
 		rect.SetParent(GameObject.Find ("Canvas").GetComponent<RectTransform> ());
-		rect.localPosition = GameObject.Find ("Canvas").GetComponent<RectTransform> ().localPosition;
+		rect.position = GameObject.Find ("Canvas").GetComponent<RectTransform> ().position;
 	}
     
 	/// <summary>

@@ -190,6 +190,7 @@ public class bug : MonoBehaviour {
 
 			sound.PlaySfxBtnPoint();
 			ingameController.GetBug ();
+			Destroy (GetComponent<Button> ());
 
 			anim.Play("bug_boom");
 			Destroy (this.gameObject, 0.5f);

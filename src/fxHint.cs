@@ -18,7 +18,7 @@ public class fxHint : MonoBehaviour
 		rect = ((Component)this).GetComponent<RectTransform>();
 		rect.SetParent(GameObject.Find("Canvas").GetComponent<RectTransform>());
 		((Component)rect).transform.localScale = new Vector3(1f, 1f, 1f);
-		rect.localPosition = GameObject.Find("Canvas").GetComponent<RectTransform>().localPosition;
+		rect.position = GameObject.Find("Canvas").GetComponent<RectTransform>().position;
 		anim = ((Component)this).GetComponent<Animator>();
 		anim.Play("fxHint_in");
 	}

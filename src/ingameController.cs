@@ -134,7 +134,7 @@ public class ingameController : MonoBehaviour
 		obj.GetComponent<RectTransform>().SetParent(GameObject.FindWithTag("contentLayer").GetComponent<RectTransform>());
 		obj.transform.localScale = new Vector3(1, 1, 1);
 		// Placed at the Canvas local position so the content sits centred like the effects.
-		obj.GetComponent<RectTransform>().localPosition = GameObject.Find("Canvas").GetComponent<RectTransform>().localPosition;
+		obj.GetComponent<RectTransform>().position = GameObject.Find("Canvas").GetComponent<RectTransform>().position;
 		obj.name = "contents";
 		GameObject[] btnIcons = GameObject.FindGameObjectsWithTag("btnIcon");
 		// Theme and stage ids are zero-based and the names are one-based. For example, theme 0 and
@@ -193,6 +193,7 @@ public class ingameController : MonoBehaviour
 		if (isFxClock == true) {
 			fxClock fxClock = GameObject.Find("fxClock").GetComponent<fxClock>();
 			StartCoroutine(fxClock.SelfDestroy());
+			isFxClock = false;
 		}
 		if (GameObject.Find("paint")) Destroy(GameObject.Find("paint"));
 		if (bugs.Length >= 1) {
@@ -222,11 +223,11 @@ public class ingameController : MonoBehaviour
 		GameObject fxCrear = ((GameObject)(Instantiate(fxClearPrefab, new Vector3(0, 0, 0), Quaternion.identity)));
 		fxCrear.GetComponent<RectTransform>().SetParent(GameObject.Find("rearFxLayer").GetComponent<RectTransform>());
 		fxCrear.transform.localScale = new Vector3(1, 1, 1);
-		fxCrear.GetComponent<RectTransform>().localPosition = GameObject.Find("Canvas").GetComponent<RectTransform>().localPosition;
+		fxCrear.GetComponent<RectTransform>().position = GameObject.Find("Canvas").GetComponent<RectTransform>().position;
 		GameObject fxSuccess2 = ((GameObject)(Instantiate(fxClearPrefab2, new Vector3(0, 0, 0), Quaternion.identity)));
 		fxSuccess2.GetComponent<RectTransform>().SetParent(GameObject.Find("frontFxLayer").GetComponent<RectTransform>());
 		fxSuccess2.transform.localScale = new Vector3(1, 1, 1);
-		fxSuccess2.GetComponent<RectTransform>().localPosition = GameObject.Find("Canvas").GetComponent<RectTransform>().localPosition;
+		fxSuccess2.GetComponent<RectTransform>().position = GameObject.Find("Canvas").GetComponent<RectTransform>().position;
 		// The clear sound waits 0.1 s after the effects are created.
 		yield return new WaitForSeconds(0.1f);
 		sound.PlaySfxClear();
@@ -281,6 +282,7 @@ public class ingameController : MonoBehaviour
 		if (isFxClock == true) {
 			fxClock fxClock = GameObject.Find("fxClock").GetComponent<fxClock>();
 			StartCoroutine(fxClock.SelfDestroy());
+			isFxClock = false;
 		}
 		sound.PlaySfxFail();
 		GameObject[] btnIcons = GameObject.FindGameObjectsWithTag("btnIcon");
@@ -303,7 +305,7 @@ public class ingameController : MonoBehaviour
 		GameObject fxFail = ((GameObject)(Instantiate(fxFailPrefab, new Vector3(0, 0, 0), Quaternion.identity)));
 		fxFail.GetComponent<RectTransform>().SetParent(GameObject.Find("rearFxLayer").GetComponent<RectTransform>());
 		fxFail.transform.localScale = new Vector3(1, 1, 1);
-		fxFail.GetComponent<RectTransform>().localPosition = GameObject.Find("Canvas").GetComponent<RectTransform>().localPosition;
+		fxFail.GetComponent<RectTransform>().position = GameObject.Find("Canvas").GetComponent<RectTransform>().position;
 		// The fail effect plays for 2 s, then the results scene loads.
 		yield return new WaitForSeconds(2);
 		Application.LoadLevel("04_result");
@@ -343,7 +345,7 @@ public class ingameController : MonoBehaviour
 			GameObject obj = ((GameObject)(Instantiate(fxClockPrefab, new Vector3(0, 0, 0), Quaternion.identity)));
 			obj.GetComponent<RectTransform>().SetParent(GameObject.Find("Canvas").GetComponent<RectTransform>());
 			obj.transform.localScale = new Vector3(1, 1, 1);
-			obj.GetComponent<RectTransform>().localPosition = GameObject.Find("Canvas").GetComponent<RectTransform>().localPosition;
+			obj.GetComponent<RectTransform>().position = GameObject.Find("Canvas").GetComponent<RectTransform>().position;
 			obj.name = "fxClock";
 			userData.SetItemPointCount(userData.ItemPointCount() - gameConfig.ClockItemValue());
 			// The timer stays paused until Update counts fxClockTimer down to zero.

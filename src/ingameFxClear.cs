@@ -33,9 +33,7 @@ using UnityEngine;
                  content = ((GameObject)item);
                  if (content.GetComponent<btnIcon>().IsIncorrect())
                  {
-                     // Find by name returns the first object with that name, so two icons sharing
-                     // a name can point this at the wrong one.
-                     iconObj = GameObject.Find(content.name);
+                     iconObj = content;
                  }
              }
          }

@@ -33,8 +33,8 @@ public class tutorial : MonoBehaviour {
 		// and the scale forced back to 1.
 		this.rect.SetParent(
 			GameObject.Find("Canvas").GetComponent<RectTransform>());
-		this.rect.localPosition = 
-			GameObject.Find("Canvas").GetComponent<RectTransform>().localPosition;
+		this.rect.position = 
+			GameObject.Find("Canvas").GetComponent<RectTransform>().position;
 		this.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 		// A language other than "korean" or "english" keeps the image's existing sprite.
 		if(this.userData.Language() == "korean")

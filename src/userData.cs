@@ -119,6 +119,8 @@ using Array = UnityScript.Lang.Array;
 
 		this.isAllClear = this.prefs.GetBool ("isAllClear");
 
+		this.isGameDownload = this.prefs.GetBool ("isGameDownload");
+
 		print ("//////// DATA LOAD /////////////////////////");
 		print (">> language : " + this.language);
 		print (">> isBGM : " + this.isBGM);

@@ -28,7 +28,7 @@ using UnityEngine.UI;
 		// Parenting to the canvas and matching its position puts the popup centered over the
 		// current UI.
 		rect.SetParent(GameObject.Find("Canvas").GetComponent<RectTransform>());
-		rect.localPosition = GameObject.Find("Canvas").GetComponent<RectTransform>().localPosition;
+		rect.position = GameObject.Find("Canvas").GetComponent<RectTransform>().position;
 		
 		GameObject.Find("btnLabelClose").GetComponent<Text>().text = this.xmlReader.StringValue("later");
 		GameObject.Find("btnLabelDownload").GetComponent<Text>().text = this.xmlReader.StringValue("download");

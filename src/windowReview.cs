@@ -29,7 +29,7 @@ using UnityEngine.UI;
 		itemPointExpProgressBar = GameObject.Find("_resultController").GetComponent<itemPointExpProgressBar>();
 		
 		rect.SetParent(GameObject.Find("Canvas").GetComponent<RectTransform>());
-		rect.localPosition = GameObject.Find("Canvas").GetComponent<RectTransform>().localPosition;
+		rect.position = GameObject.Find("Canvas").GetComponent<RectTransform>().position;
 		
 		GameObject.Find("uiLabelReview").GetComponent<Text>().text = this.xmlReader.StringValue("reviewComment");
 		GameObject.Find("btnLabelReview").GetComponent<Text>().text = this.xmlReader.StringValue("writeReview");

@@ -128,6 +128,17 @@ public class IngameTests : GameTest
 	}
 
 	[Fact]
+	public void ClearWhileTheClockRunsStaysCleared()
+	{
+		Round();
+		Timer.DecreaseTimerValue(Timer.TimerValue() - 1);
+		Run("tap btnItemClock", "wait 4.8");
+		ClearRound();
+		Assert.True(GameData.IsClear());
+		Assert.Equal("04_result", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void ClockWithTooFewPointsOnlyTouches()
 	{
 		Round(points: 1);
@@ -182,14 +193,14 @@ public class IngameTests : GameTest
 		Assert.Null(GameObject.Find("paint"));
 	}
 
-	/// <summary>Waits for a bug, and for its change when it shows the other face, then taps it.</summary>
+	/// <summary>Waits for a bug, and for its change when it shows the other face, then taps it twice.</summary>
 	static void TapBug(string face)
 	{
 		for (int i = 0; i < 400 && GameObject.Find("bugLayer/bug") == null; i++) Run("wait 0.05");
 		Run("wait 0.1");
 		if (Sprite("bugLayer/bug") != face) Run("wait 6.1");
 		Assert.Equal(face, Sprite("bugLayer/bug"));
-		Run("tap bugLayer/bug", "wait 0.6");
+		Run("tap bugLayer/bug", "wait 0.1", "tap bugLayer/bug", "wait 0.5");
 	}
 
 	[Fact]

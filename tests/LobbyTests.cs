@@ -14,6 +14,7 @@ public class LobbyTests : GameTest
 	{
 		EnterLobby();
 		Assert.Equal("tutorial_en", Get<Image>("tutorial").sprite.name);
+		Assert.Equal(GameObject.Find("Canvas").transform.position, GameObject.Find("tutorial").transform.position);
 		Assert.Equal("Don't show again", Get<Text>("btnLabelNever").text);
 		Run("tap btnNeverTutorial");
 		Assert.False(UserData.IsTutorial());
@@ -143,6 +144,7 @@ public class LobbyTests : GameTest
 		EnterLobby();
 		Run("tap btnGameAd", "wait 0.1");
 		Assert.Equal("NEW GAME", Get<Text>("uiLabelTitle").text);
+		Assert.Equal(GameObject.Find("Canvas").transform.position, GameObject.Find("windowGameAd").transform.position);
 		Run("tap btnDownload", "wait 0.5");
 		Assert.True(UserData.IsGameDownload());
 		Assert.True(PlayerPrefs.GetInt("isGameDownload") == 1);
@@ -152,6 +154,8 @@ public class LobbyTests : GameTest
 		Run("key escape", "wait 0.1", "tap btnStart", "wait 1.5", "tap btnGameAd", "wait 0.1", "tap btnCloseGameAd", "wait 1");
 		Assert.Null(GameObject.Find("windowGameAd"));
 		Assert.Equal(15, UserData.ItemPointCount());
+		Launch();
+		Assert.True(UserData.IsGameDownload());
 	}
 
 	[Fact]
