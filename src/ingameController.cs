@@ -133,7 +133,7 @@ public class ingameController : MonoBehaviour
 		GameObject obj = ((GameObject)(Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity)));
 		obj.GetComponent<RectTransform>().SetParent(GameObject.FindWithTag("contentLayer").GetComponent<RectTransform>());
 		obj.transform.localScale = new Vector3(1, 1, 1);
-		// Placed at the Canvas local position so the content sits centred like the effects.
+		// Placed at the Canvas position so the content sits centred like the effects.
 		obj.GetComponent<RectTransform>().position = GameObject.Find("Canvas").GetComponent<RectTransform>().position;
 		obj.name = "contents";
 		GameObject[] btnIcons = GameObject.FindGameObjectsWithTag("btnIcon");
